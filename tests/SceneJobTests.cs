@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -30,7 +31,7 @@ namespace Meldator.Tests
 			return cameraObject.AddComponent<Camera>();
 		}
 
-		static string[] Names(System.Collections.Generic.IEnumerable<Object> objects) => objects.Select(obj => obj.name).ToArray();
+		static string[] Names(IEnumerable<Object> objects) => objects.Select(obj => obj.name).ToArray();
 
 		[Fact]
 		public void CachedMainCameraLooksUpAgainOnceAFrameAfterTheCameraIsDestroyed()
