@@ -62,10 +62,9 @@ namespace Meldator.Example
 			loading.AddAllProcess(new TimeElapsedLoadingProcess(0.2f));
 			loading.OnLoadComplete += () =>
 			{
-				Canvas canvas = assign.canvas;
 				FloatRange range = new FloatRange(1, 3);
 				MeldatorLog.Log($"Loaded after {Time.frameCount} frames; main camera: {CachedMainCamera.MainCamera}");
-				MeldatorLog.Log($"Canvas world camera: {canvas.worldCamera}; auto-assign still enabled: {assign.enabled}", assign);
+				MeldatorLog.Log($"Canvas world camera: {assign.canvas.worldCamera}; auto-assign still enabled: {assign.enabled}", assign);
 				MeldatorLog.Log($"Render queues: crate {crateRenderer.sharedMaterial.renderQueue}, water {water.renderQueue}, glass {glass.renderQueue}");
 				MeldatorLog.Log($"CollisionExtractor gone: {!extractor}");
 				MeldatorLog.Log($"FindGameObject(\"Level/Props/Crate\"): {SceneUtility.FindGameObject("Level/Props/Crate")}");

@@ -30,14 +30,16 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public static float Lerp(float a, float b, float t) => LerpUnclamped(a, b, Math.Max(0f, Math.Min(1f, t)));
+		public static float Lerp(float a, float b, float t) => LerpUnclamped(a, b, Clamp01(t));
 
 		public static float LerpUnclamped(float a, float b, float t) => a + (b - a) * t;
 
 		/// <summary>
 		/// Clamped to 0..1; 0 when both ends are equal.
 		/// </summary>
-		public static float InverseLerp(float a, float b, float value) => a == b ? 0f : Math.Max(0f, Math.Min(1f, (value - a) / (b - a)));
+		public static float InverseLerp(float a, float b, float value) => a == b ? 0f : Clamp01((value - a) / (b - a));
+
+		static float Clamp01(float value) => Math.Max(0f, Math.Min(1f, value));
 	}
 
 	public static class Random
