@@ -18,21 +18,21 @@ namespace Meldator
 		{
 			// Without an object the text is "Meldator:" plus the log; with one, the type name goes
 			// in brackets. The context is only passed when obj is a Unity Object.
-			Debug.Log(obj == null ? PREFIX + log : $"Meldator:[{obj.GetType().Name}] {log}", obj as Object);
+			Debug.Log(obj == null ? PREFIX + log : $"{PREFIX}[{obj.GetType().Name}] {log}", obj as Object);
 		}
 
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		[DebuggerHidden]
 		public static void LogWarning(string log, object obj = null)
 		{
-			Debug.LogWarning(obj == null ? PREFIX + log : $"Meldator:[{obj.GetType().Name}] {log}", obj as Object);
+			Debug.LogWarning(obj == null ? PREFIX + log : $"{PREFIX}[{obj.GetType().Name}] {log}", obj as Object);
 		}
 
 		[MethodImpl(MethodImplOptions.AggressiveInlining)]
 		[DebuggerHidden]
 		public static void LogError(string log, object obj = null)
 		{
-			Debug.LogError(obj == null ? PREFIX + log : $"Meldator:[{obj.GetType().Name}] {log}", obj as Object);
+			Debug.LogError(obj == null ? PREFIX + log : $"{PREFIX}[{obj.GetType().Name}] {log}", obj as Object);
 		}
 
 		/// <summary>
@@ -44,7 +44,7 @@ namespace Meldator
 		[DebuggerHidden]
 		public static void LogDebug(string log, object obj = null)
 		{
-			Debug.Log(obj == null ? PREFIX + log : $"Meldator:[{obj.GetType().Name}] {log}", obj as Object);
+			Debug.Log(obj == null ? PREFIX + log : $"{PREFIX}[{obj.GetType().Name}] {log}", obj as Object);
 		}
 
 		[Conditional("UNITY_EDITOR")]
@@ -52,7 +52,7 @@ namespace Meldator
 		[DebuggerHidden]
 		public static void LogWarningDebug(string log, object obj = null)
 		{
-			Debug.LogWarning(obj == null ? PREFIX + log : $"Meldator:[{obj.GetType().Name}] {log}", obj as Object);
+			Debug.LogWarning(obj == null ? PREFIX + log : $"{PREFIX}[{obj.GetType().Name}] {log}", obj as Object);
 		}
 
 		[Conditional("UNITY_EDITOR")]
@@ -60,7 +60,7 @@ namespace Meldator
 		[DebuggerHidden]
 		public static void LogErrorDebug(string log, object obj = null)
 		{
-			Debug.LogError(obj == null ? PREFIX + log : $"Meldator:[{obj.GetType().Name}] {log}", obj as Object);
+			Debug.LogError(obj == null ? PREFIX + log : $"{PREFIX}[{obj.GetType().Name}] {log}", obj as Object);
 		}
 	}
 }
