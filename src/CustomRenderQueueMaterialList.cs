@@ -13,12 +13,12 @@ namespace Meldator
 		public class MaterialRenderQueue
 		{
 			public Material material;
-			public  int     renderQueue;
-			public  int     storedRenderQueue;
+			public int      renderQueue;
+			public int      storedRenderQueue;
 		}
 
-		[SerializeField]        MaterialRenderQueue[] materialRenderQueueList;
-		        public bool      updateMaterialsInEditor;
+		[SerializeField] MaterialRenderQueue[] materialRenderQueueList;
+		public bool updateMaterialsInEditor;
 
 		void Awake()
 		{
@@ -29,7 +29,7 @@ namespace Meldator
 					// The original queue is stored before overwriting so OnDestroy can put it
 					// back.
 					materialRenderQueue.storedRenderQueue = materialRenderQueue.material.renderQueue;
-					materialRenderQueue.material.renderQueue     = materialRenderQueue.renderQueue;
+					materialRenderQueue.material.renderQueue = materialRenderQueue.renderQueue;
 				}
 			}
 		}
