@@ -5,7 +5,7 @@ namespace Meldator.Example
 {
 	/// <summary>
 	/// Does the engine's part: builds one scene the way loading it would, then runs frames until
-	/// loading is complete and prints what the library's jobs give.
+	/// loading is complete and prints what the library gives.
 	/// </summary>
 	static class Program
 	{

@@ -8,9 +8,10 @@ using Xunit;
 namespace Meldator.Tests
 {
 	/// <summary>
-	/// Jobs 1, 2, 8, 10, 11 and 12 of shared/JOBS.md.
+	/// List formatting, the player forms of the editor-only helpers, loading processes, logging and
+	/// number ranges.
 	/// </summary>
-	public class CoreJobTests : EngineTest
+	public class UtilityTests : EngineTest
 	{
 		[Fact]
 		public void ListToStringFormatsNullEmptyAndEntries()

@@ -7,10 +7,10 @@ using Xunit;
 namespace Meldator.Tests
 {
 	/// <summary>
-	/// Jobs 3, 4, 5, 6, 7, 9, 13 and 14 of shared/JOBS.md, set up the way a loaded scene sets them
-	/// up and run by the engine stand-in's frame loop.
+	/// The camera cache, the scene components and the scene queries, set up the way a loaded scene
+	/// sets them up and run by the engine stand-in's frame loop.
 	/// </summary>
-	public class SceneJobTests : EngineTest
+	public class SceneComponentTests : EngineTest
 	{
 		static GameObject Make(string name, GameObject parent = null, bool active = true)
 		{
